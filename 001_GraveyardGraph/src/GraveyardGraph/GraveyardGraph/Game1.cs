@@ -266,7 +266,7 @@ namespace GraveyardGraph
                 {
                     for (int j = 0; j < 768; j += TILE_SIZE)
                     {
-                        spriteBatch.Draw(ArtFetcher.BG, new Vector2(i, j));
+                        spriteBatch.Draw(ArtFetcher.BG, new Vector2(i, j), Color.White);
                     }
                 }
 
@@ -275,7 +275,7 @@ namespace GraveyardGraph
                 {
                     for (int j = 0; j < map.height / TILE_SIZE; j++)
                     {
-                        spriteBatch.Draw(ArtFetcher.Floor, Map.MAP_START + new Vector2(i * Game1.TILE_SIZE, j * Game1.TILE_SIZE));
+                        spriteBatch.Draw(ArtFetcher.Floor, Map.MAP_START + new Vector2(i * Game1.TILE_SIZE, j * Game1.TILE_SIZE), Color.White);
                     }
                 }
 
@@ -317,7 +317,7 @@ namespace GraveyardGraph
                 foreach (Wave w in waves)
                 {
                     Texture2D waveTexture = w.makeMap(GraphicsDevice);
-                    spriteBatch.Draw(waveTexture, w.Center, null, null, new Vector2(waveTexture.Width / 2), 0.0f, null, null);
+                    spriteBatch.Draw(waveTexture, w.Center, null, Color.White, 0.0f, new Vector2(waveTexture.Width / 2), 1.0f, SpriteEffects.None, 0);
                 }
                 spriteBatch.End();
 
@@ -327,13 +327,13 @@ namespace GraveyardGraph
                 if (Keyboard.GetState().IsKeyDown(Keys.F1))
                 {
                     spriteBatch.Begin();
-                    spriteBatch.Draw(waveEffect, new Vector2(0, 0));
+                    spriteBatch.Draw(waveEffect, new Vector2(0, 0), Color.White);
                     spriteBatch.End();
                 }
                 else if (Keyboard.GetState().IsKeyDown(Keys.F2))
                 {
                     spriteBatch.Begin();
-                    spriteBatch.Draw(wholescene, new Vector2(0, 0));
+                    spriteBatch.Draw(wholescene, new Vector2(0, 0), Color.White);
                     spriteBatch.End();
                 }
                 else
@@ -342,7 +342,7 @@ namespace GraveyardGraph
                     m_Effect.Parameters["LastTexture"].SetValue(wholescene);
 
                     spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.NonPremultiplied, SamplerState.PointClamp, DepthStencilState.Default, RasterizerState.CullNone, m_Effect);
-                    spriteBatch.Draw(waveEffect, new Vector2(0, 0));
+                    spriteBatch.Draw(waveEffect, new Vector2(0, 0), Color.White);
                     spriteBatch.End();
                 }
             }

@@ -21,7 +21,7 @@ namespace GraveyardGraph
 
         public override void Draw(Rectangle drawArea, SpriteBatch sb, GameTime time)
         {
-            sb.Draw(ArtFetcher.AnimatedFish.GetFrame(time), null, new Rectangle((int)Center.X , (int)Center.Y, 64,64), null, new Vector2(32.0f), (float)time.TotalGameTime.TotalSeconds % 6.28f);
+            sb.Draw(ArtFetcher.AnimatedFish.GetFrame(time), new Rectangle((int)Center.X , (int)Center.Y, 64,64), null, Color.White, (float)time.TotalGameTime.TotalSeconds % 6.28f, new Vector2(32.0f), SpriteEffects.None, 0);
         }
     }
 }

@@ -65,7 +65,7 @@ namespace GraveyardGraph
 
         public static void Initialize(ContentManager Content)
         {
-            _water = Content.Load<SoundEffect>("Sound/water");
+            _water = Content.Load<SoundEffect>("sound/water");
             _nom = Content.Load<SoundEffect>("sound/nom");
             _slowjelly = Content.Load<SoundEffect>("sound/slowjelly");
             _swishing = Content.Load<SoundEffect>("sound/swishing");

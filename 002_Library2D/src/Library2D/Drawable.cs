@@ -1,0 +1,7 @@
+using Microsoft.Xna.Framework.Graphics;
+
+namespace Library2D {
+    public interface Drawable {
+        void Draw(SpriteBatch sb);
+    }
+}
