@@ -120,6 +120,8 @@ namespace GraveyardGraph
                 if (keyState.IsKeyDown(Keys.Space))
                 {
                     currentScreen = screen.Play;
+                    map = Map.LoadMap("TestMap.txt");
+                    waves.Clear();
                 }
 
             }

@@ -28,7 +28,7 @@ namespace GraveyardGraph
                 Velocity += difVector * wave.getForce();
                 if (Velocity.Length() > 150.0f)
                 {
-                    Velocity.Normalize();
+                    Velocity = Vector2.Normalize(Velocity);
                     Velocity *= 150;
                 }
             }
