@@ -20,20 +20,17 @@ public class WriteXnb : Task
             string path = source.GetMetadata("FullPath");
             MemoryStream content = new MemoryStream();
             BinaryWriter writer = new BinaryWriter(content);
-            if (source.GetMetadata("Extension") == ".wav")
+            bool sound = source.GetMetadata("Extension") == ".wav";
+            writer.Write(sound ? "Microsoft.Xna.Framework.Content.SoundEffectReader" : "Microsoft.Xna.Framework.Content.EffectReader");
+            writer.Write(0);
+            writer.Write((byte)0); // shared resources
+            writer.Write((byte)1); // the object uses reader 1
+            if (sound)
             {
-                writer.Write("Microsoft.Xna.Framework.Content.SoundEffectReader");
-                writer.Write(0);
-                writer.Write((byte)0); // shared resources
-                writer.Write((byte)1); // the object uses reader 1
                 WriteSound(writer, File.ReadAllBytes(path));
             }
             else
             {
-                writer.Write("Microsoft.Xna.Framework.Content.EffectReader");
-                writer.Write(0);
-                writer.Write((byte)0);
-                writer.Write((byte)1);
                 byte[] effect = MakeEffect(File.ReadAllText(path));
                 writer.Write(effect.Length);
                 writer.Write(effect);
