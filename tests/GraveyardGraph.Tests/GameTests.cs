@@ -15,6 +15,7 @@ public class GameTests
 
         Assert.Equal(Game1.screen.Play, Game1.CurrentScreen);
         Assert.NotNull(ArtFetcher.Vignette);
+        Assert.NotNull(ArtFetcher.SeaweedL);
         Assert.NotNull(SoundFetcher.FishBubbles);
     }
 }

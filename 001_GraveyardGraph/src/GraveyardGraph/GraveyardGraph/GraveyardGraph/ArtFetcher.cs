@@ -234,6 +234,7 @@ namespace GraveyardGraph
             _seaweedI = Content.Load<Texture2D>("seaweedI");
             _seaweedTCap = Content.Load<Texture2D>("seaweedTCap");
             _seaweedBCap = Content.Load<Texture2D>("seaweedBCap");
+            _seaweedL = Content.Load<Texture2D>("seaweedL");
             _seaweedT = Content.Load<Texture2D>("seaweedTile");
             _seaweedX = Content.Load<Texture2D>("seaweedX");
 
