@@ -86,11 +86,11 @@ namespace GraveyardGraph
                             break;
 
                         case 'p':
-                            newMap.Player = new Player(Map.MAP_START + 64 * new Vector2(j + 0.5f, i + 0.5f));
+                            newMap.Player = new Player(Map.MAP_START + Game1.TILE_SIZE * new Vector2(j + 0.5f, i + 0.5f));
                             break;
 
                         case 'g':
-                            newMap.Goal = new Goal(Map.MAP_START + 64 * new Vector2(j + 0.5f, i + 0.5f));
+                            newMap.Goal = new Goal(Map.MAP_START + Game1.TILE_SIZE * new Vector2(j + 0.5f, i + 0.5f));
                             break;
 
                         case '#':
@@ -114,7 +114,7 @@ namespace GraveyardGraph
                             {
                                 right = mapData[i][j + 1];
                             }
-                            Vector2 center = Map.MAP_START + 64 * new Vector2(j + 0.5f, i + 0.5f);
+                            Vector2 center = Map.MAP_START + Game1.TILE_SIZE * new Vector2(j + 0.5f, i + 0.5f);
                             TileWall toAdd = new TileWall(center, above, below, left, right);
                             newMap.TileWalls.Add(toAdd);
                             break;
@@ -139,8 +139,8 @@ namespace GraveyardGraph
                         {
                             if (segmentStart != -1)
                             {
-                                Vector2 start = Map.MAP_START + 64 * new Vector2(segmentStart, i + 1);
-                                Vector2 end = Map.MAP_START + 64 * new Vector2(j, i + 1);
+                                Vector2 start = Map.MAP_START + Game1.TILE_SIZE * new Vector2(segmentStart, i + 1);
+                                Vector2 end = Map.MAP_START + Game1.TILE_SIZE * new Vector2(j, i + 1);
 
                                 if (mapData[i + 1][j - 1] == '#')
                                 {
@@ -159,8 +159,8 @@ namespace GraveyardGraph
                 }
                 if (segmentStart != -1)
                 {
-                    Vector2 start = Map.MAP_START + 64 * new Vector2(segmentStart, i + 1);
-                    Vector2 end = Map.MAP_START + 64 * new Vector2(mapData[i].Length, i + 1);
+                    Vector2 start = Map.MAP_START + Game1.TILE_SIZE * new Vector2(segmentStart, i + 1);
+                    Vector2 end = Map.MAP_START + Game1.TILE_SIZE * new Vector2(mapData[i].Length, i + 1);
                     ColliderWall toAdd = new ColliderWall(start, end);
                     newMap.ColliderWalls.Add(toAdd);
 
@@ -187,8 +187,8 @@ namespace GraveyardGraph
                     {
                         if (segmentStart != -1)
                         {
-                            Vector2 start = Map.MAP_START + 64 * new Vector2(j + 1, segmentStart);
-                            Vector2 end = Map.MAP_START + 64 * new Vector2(j + 1, i);
+                            Vector2 start = Map.MAP_START + Game1.TILE_SIZE * new Vector2(j + 1, segmentStart);
+                            Vector2 end = Map.MAP_START + Game1.TILE_SIZE * new Vector2(j + 1, i);
 
                             if (mapData[i - 1][j + 1] != '#')
                             {
@@ -206,8 +206,8 @@ namespace GraveyardGraph
                 }
                 if (segmentStart != -1)
                 {
-                    Vector2 start = Map.MAP_START + 64 * new Vector2(j + 1, segmentStart);
-                    Vector2 end = Map.MAP_START + 64 * new Vector2(j + 1, mapData.Length);
+                    Vector2 start = Map.MAP_START + Game1.TILE_SIZE * new Vector2(j + 1, segmentStart);
+                    Vector2 end = Map.MAP_START + Game1.TILE_SIZE * new Vector2(j + 1, mapData.Length);
                     ColliderWall toAdd = new ColliderWall(start, end);
                     newMap.ColliderWalls.Add(toAdd);
 
@@ -217,8 +217,8 @@ namespace GraveyardGraph
             }
 
             // calc map lengths
-            newMap.height = mapData.Length * 64;
-            newMap.width = mapData[0].Length * 64;
+            newMap.height = mapData.Length * Game1.TILE_SIZE;
+            newMap.width = mapData[0].Length * Game1.TILE_SIZE;
             // wavegen calcs
 	        newMap.TopLWaveGen = new WaveGenerator(Map.MAP_START - new Vector2(WAVEGEN_OFFSET),                                        ArtFetcher.WaveGenerator);
             newMap.TopRWaveGen = new WaveGenerator(Map.MAP_START + new Vector2(newMap.width + WAVEGEN_OFFSET, -1 * WAVEGEN_OFFSET),    ArtFetcher.WaveGeneratorP);

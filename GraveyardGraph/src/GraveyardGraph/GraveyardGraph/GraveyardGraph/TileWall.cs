@@ -160,7 +160,7 @@ namespace GraveyardGraph
 
             for(int i = 0;i<textures.Count; i++)
             {
-                sb.Draw(textures[i], new Rectangle((int)Center.X, (int)Center.Y, 64, 64), null, Color.White, intRotations[i] * HALF_PI, new Vector2(32, 32), SpriteEffects.None, depths[i]);
+                sb.Draw(textures[i], new Rectangle((int)Center.X, (int)Center.Y, Game1.TILE_SIZE, Game1.TILE_SIZE), null, Color.White, intRotations[i] * HALF_PI, new Vector2(32, 32), SpriteEffects.None, depths[i]);
             }
         }
 
