@@ -42,8 +42,7 @@ namespace GraveyardGraph
 
         public float getForce()
         {
-            float force = Game1.TILE_SIZE / Radius;
-            return force;
+            return Game1.TILE_SIZE / Radius;
         }
 
         public void update(GameTime dT)
@@ -66,8 +65,8 @@ namespace GraveyardGraph
         public override bool isCollidingWith(CircleCollidable that)
         {
             float dist = (that.Center - Center).Length();
-            float dif = Radius + that.Radius;
-            return dist <= (dif + DEPTH) && dist >= (dif - DEPTH);
+            float radiiSum = Radius + that.Radius;
+            return dist <= (radiiSum + DEPTH) && dist >= (radiiSum - DEPTH);
         }
 
         public Texture2D makeMap(GraphicsDevice gd)
