@@ -76,7 +76,6 @@ namespace GraveyardGraph
 
             for (int i = 0; i < mapData.Length; i++)
             {
-                bool onLine = false;
                 int segmentStart = -1;
                 for (int j = 0; j < mapData[i].Length; j++)
                 {
